@@ -68,7 +68,7 @@ namespace System.Windows.Controls
 
         public Exception Error { get; }
         public bool HasError => Error != null;
-        public bool IsErrorHandled { get; private set; }
+        internal bool IsErrorHandled { get; private set; }
 
         public void MarkErrorAsHandled() => IsErrorHandled = true;
     }

@@ -139,7 +139,7 @@ namespace System.ServiceModel.DomainServices.Client
             QueryName = queryName;
         }
 
-        public string QueryName { get; }
+        internal string QueryName { get; }
 
         internal override IEnumerable Load() => domainContext.Load(this);
     }

@@ -66,7 +66,7 @@ namespace Silverlight
         }
 
         /// <summary>Each element of the page, indented by its depth.</summary>
-        public static string Show()
+        private static string Show()
         {
             var page = new StringBuilder();
             foreach (var element in Tree(Application.Current.RootVisual, ""))
