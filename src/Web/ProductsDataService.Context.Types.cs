@@ -48,10 +48,9 @@ namespace GridViewDemos.Web
             }
             set
             {
-                int? oldValue = this._categoryID;
                 // Nullable comparison lifts, so null to null counts as equal and raises nothing,
                 // while null to 0 counts as a change.
-                if ((oldValue != value))
+                if ((this._categoryID != value))
                 {
                     this.RaiseDataMemberChanging("CategoryID");
                     this.ValidateProperty("CategoryID", value);
@@ -209,8 +208,7 @@ namespace GridViewDemos.Web
             }
             set
             {
-                short? oldValue = this._reorderLevel;
-                if ((oldValue != value))
+                if ((this._reorderLevel != value))
                 {
                     this.RaiseDataMemberChanging("ReorderLevel");
                     this.ValidateProperty("ReorderLevel", value);
@@ -232,8 +230,7 @@ namespace GridViewDemos.Web
             }
             set
             {
-                int? oldValue = this._supplierID;
-                if ((oldValue != value))
+                if ((this._supplierID != value))
                 {
                     this.RaiseDataMemberChanging("SupplierID");
                     this.ValidateProperty("SupplierID", value);
@@ -255,8 +252,7 @@ namespace GridViewDemos.Web
             }
             set
             {
-                decimal? oldValue = this._unitPrice;
-                if ((oldValue != value))
+                if ((this._unitPrice != value))
                 {
                     this.RaiseDataMemberChanging("UnitPrice");
                     this.ValidateProperty("UnitPrice", value);
@@ -278,8 +274,7 @@ namespace GridViewDemos.Web
             }
             set
             {
-                short? oldValue = this._unitsInStock;
-                if ((oldValue != value))
+                if ((this._unitsInStock != value))
                 {
                     this.RaiseDataMemberChanging("UnitsInStock");
                     this.ValidateProperty("UnitsInStock", value);
@@ -301,8 +296,7 @@ namespace GridViewDemos.Web
             }
             set
             {
-                short? oldValue = this._unitsOnOrder;
-                if ((oldValue != value))
+                if ((this._unitsOnOrder != value))
                 {
                     this.RaiseDataMemberChanging("UnitsOnOrder");
                     this.ValidateProperty("UnitsOnOrder", value);
