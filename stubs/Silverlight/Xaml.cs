@@ -73,12 +73,12 @@ namespace System.Windows.Markup
                 {
                     names.Add(value, instance);
                 }
-                var handled = type.GetEvent(name);
+                var eventInfo = type.GetEvent(name);
                 var property = type.GetProperty(name);
-                if (handled != null)
+                if (eventInfo != null)
                 {
                     var method = component.GetType().GetMethod(value, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
-                    handled.AddEventHandler(instance, Delegate.CreateDelegate(handled.EventHandlerType, component, method));
+                    eventInfo.AddEventHandler(instance, Delegate.CreateDelegate(eventInfo.EventHandlerType, component, method));
                 }
                 else if (value.StartsWith("{Binding"))
                 {
